@@ -126,13 +126,14 @@ public class Movement : MonoBehaviour {
 			if (rb.transform.position.y < -1.9f && isgameover == false) {
 				isgameover = true;
 				nojump = true;
-				StartCoroutine ("leapandgo");
-				highscoreText.text = "HighScore:" + highscore.ToString ();
 				// Stops further falling while the end-of-game coroutine runs.
 				rb.constraints = RigidbodyConstraints.FreezePosition;
 				if (points > highscore) {
 					highscore = points;
 				}
+				// Raised first, so the screen and the save in leapandgo both get the new best.
+				highscoreText.text = "HighScore:" + highscore.ToString ();
+				StartCoroutine ("leapandgo");
 			}
 			if (camV) {
 

@@ -54,7 +54,7 @@ public class Starsystem : MonoBehaviour {
 	IEnumerator popupstarOne()
 	{
 
-		yield return new WaitForSeconds (1f);
+		yield return new WaitForSecondsRealtime (1f);
 		stars [2].SetActive (true);
 		
 	}
@@ -63,21 +63,22 @@ public class Starsystem : MonoBehaviour {
 
 	IEnumerator popupstarTwo()
 	{
-		// Stars appear from index 2 down to 0, one second apart, in scaled time.
-		yield return new WaitForSeconds (1f);
+		// Stars appear from index 2 down to 0, one second apart, in real time, as the game freezes
+		// time one second after game over.
+		yield return new WaitForSecondsRealtime (1f);
 		stars [2].SetActive (true);
-		yield return new WaitForSeconds (1f);
+		yield return new WaitForSecondsRealtime (1f);
 		stars [1].SetActive (true);
 		
 	}
 
 	IEnumerator popupstarThree()
 	{
-		yield return new WaitForSeconds (1f);
+		yield return new WaitForSecondsRealtime (1f);
 		stars [2].SetActive (true);
-		 yield return new WaitForSeconds (1f);
+		 yield return new WaitForSecondsRealtime (1f);
 		stars [1].SetActive (true);
-		yield return new WaitForSeconds (1f);
+		yield return new WaitForSecondsRealtime (1f);
 		stars [0].SetActive (true);
 	}
 }
