@@ -60,7 +60,7 @@ public class CamMove : MonoBehaviour
 		}
 		else
 		{
-			saveFilePath = "/Users/devuser/Documents" + System.IO.Path.DirectorySeparatorChar + "camera.json";
+			saveFilePath = Application.persistentDataPath + System.IO.Path.DirectorySeparatorChar + "camera.json";
 			
 		}
 		
@@ -93,7 +93,7 @@ public class CamMove : MonoBehaviour
 		}
 		else
 		{
-			saveFilePath = "/Users/devuser/Documents" + System.IO.Path.DirectorySeparatorChar + "camera.json";
+			saveFilePath = Application.persistentDataPath + System.IO.Path.DirectorySeparatorChar + "camera.json";
 			
 		}
 		if (!System.IO.File.Exists(saveFilePath))

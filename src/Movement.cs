@@ -71,8 +71,7 @@ public class Movement : MonoBehaviour {
 
 	private void Awake()
 	{
-		// Touch platforms also pick the save folder in LoadData and SaveData. The flag is static,
-		// so every Movement instance shares it.
+		// The flag is static, so every Movement instance shares it.
 		if (Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer)
 		{
 			isTouchInput = true;
@@ -305,7 +304,7 @@ public class Movement : MonoBehaviour {
 			path = Application.persistentDataPath + Path.DirectorySeparatorChar + "GameData.json";
 		} 
 		else {
-			path ="/Users/devuser/Documents"+Path.DirectorySeparatorChar+"GameData.json";
+			path =Application.persistentDataPath+Path.DirectorySeparatorChar+"GameData.json";
 		}
 
 		// With no file the high score keeps its current value and SetMusic is never called.
@@ -371,7 +370,7 @@ public class Movement : MonoBehaviour {
 			path = Application.persistentDataPath + Path.DirectorySeparatorChar + "GameData.json";
 		} 
 		else {
-			path ="/Users/devuser/Documents"+Path.DirectorySeparatorChar+"GameData.json";
+			path =Application.persistentDataPath+Path.DirectorySeparatorChar+"GameData.json";
 		}
 
 
