@@ -117,7 +117,7 @@ public class Movement : MonoBehaviour {
 	// Update is called once per frame
 	void Update()
 	{
-		// Input stops once the game is over or leapandgo has frozen time.
+		// Input stops once the game is over or endgame has frozen time.
 		if (isgameover == false && Time.timeScale == 1) {
 			camV = script.camView;
 			// Below -1.9 the frog has fallen into the water. nojump also blocks later up or down
@@ -130,9 +130,9 @@ public class Movement : MonoBehaviour {
 				if (points > highscore) {
 					highscore = points;
 				}
-				// Raised first, so the screen and the save in leapandgo both get the new best.
+				// Raised first, so the screen and the save in endgame both get the new best.
 				highscoreText.text = "HighScore:" + highscore.ToString ();
-				StartCoroutine ("leapandgo");
+				StartCoroutine ("endgame");
 			}
 			if (camV) {
 
@@ -209,14 +209,14 @@ public class Movement : MonoBehaviour {
 
 				if (Input.GetMouseButtonUp (0)) {
 					// calculate the swipe time and direction
-					float leapTime = Time.time - mSwipeStartTime;
+					float swipeTime = Time.time - mSwipeStartTime;
 					Vector2 endPosition = new Vector2 (Input.mousePosition.x, Input.mousePosition.y);
 					Vector2 swipe = endPosition - mStartPosition;
 
-					// If press and release fall in the same frame, leapTime is 0 and velocity
+					// If press and release fall in the same frame, swipeTime is 0 and velocity
 					// becomes infinite. It then passes the speed check, and only the distance
 					// check still applies.
-					float velocity = swipe.magnitude / leapTime;
+					float velocity = swipe.magnitude / swipeTime;
 
 					#region Evaluate swipe
 					// check if the swipe seems right
@@ -405,7 +405,7 @@ public class Movement : MonoBehaviour {
 			}
 		}
 	}
-	IEnumerator leapandgo()
+	IEnumerator endgame()
 	{
 		intersitial.DestroyBanner ();
 			exit.SetActive (true);
@@ -474,13 +474,13 @@ public class Movement : MonoBehaviour {
 			isgameover = true;
 			nojump = true;
 			scoreText.text = "Score:" + points.ToString ();
-			// leapandgo needs time running for its one-second wait.
+			// endgame needs time running for its one-second wait.
 			Time.timeScale = 1;
 			if (points > highscore) {
 				highscore = points;
 			}
 			highscoreText.text = "HighScore:" + highscore.ToString ();
-			StartCoroutine ("leapandgo");
+			StartCoroutine ("endgame");
 		}
 
 		}
