@@ -19,13 +19,13 @@ public class Starsystem : MonoBehaviour {
 		gameovr = move.isgameover;
 		if (gameovr == true) {
 			panel.enabled=true;
-			coroutine ();
+			popupstars ();
 			gameovr = false;
 		
 		}
 	}
 
-	void coroutine()
+	void popupstars()
 	{
 		panel.enabled=true;
 		// 250 or more gives three stars, 150 to 249 gives two, and anything lower gives one.
