@@ -65,8 +65,6 @@ public class CamMove : MonoBehaviour
 		}
 		
 		Debug.Log(saveFilePath + " Camera");
-		Newtonsoft.Json.JsonSerializer serializer = new Newtonsoft.Json.JsonSerializer();
-		serializer.NullValueHandling = Newtonsoft.Json.NullValueHandling.Ignore;
 		using (System.IO.StreamWriter sw = new System.IO.StreamWriter(saveFilePath))
 		using (Newtonsoft.Json.JsonWriter writer = new Newtonsoft.Json.JsonTextWriter(sw))
 		{
@@ -105,7 +103,6 @@ public class CamMove : MonoBehaviour
 		Debug.Log(saveFilePath);
 		string content;
 		string prop = string.Empty;
-		int isFirst = 1;
 		using (System.IO.StreamReader sr = new System.IO.StreamReader(saveFilePath))
 		{
 			content = sr.ReadToEnd();

@@ -55,7 +55,7 @@ public class MoveLeaf : MonoBehaviour
 	public void createLeaf(){
 		 int random = UnityEngine.Random.Range(0, 4);
 		obj = (GameObject)Instantiate(points, new Vector3(transform.position.x, transform.position.y + 0.3f, transform.position.z), Quaternion.identity);
-		if (random >= +3)
+		if (random >= 3)
 		{
 			obj.SetActive(true);
 		}

@@ -376,10 +376,6 @@ public class Movement : MonoBehaviour {
 
 
 		Debug.Log (path);
-		JsonSerializer serialiser = new JsonSerializer
-		{
-			NullValueHandling = NullValueHandling.Ignore,
-		};
 		// Overwrites the whole file each time with exactly the three keys LoadData reads.
 		using (var writer = new StreamWriter (path)) {
 			using (JsonWriter jw = new JsonTextWriter (writer)) {

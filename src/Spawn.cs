@@ -12,7 +12,7 @@ public class Spawn : MonoBehaviour {
          // Integer Random.Range excludes the upper bound, so any element can be picked. An empty
          // array throws.
          int random = Random.Range(0, this.objects.Length);
-        GameObject go = (GameObject)Instantiate(this.objects[random], position, this.objects[random].transform.rotation);
+        Instantiate(this.objects[random], position, this.objects[random].transform.rotation);
     }
 	
 	// Update is called once per frame
