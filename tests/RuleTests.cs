@@ -2,7 +2,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The rules that the jobs rest on, where no job test takes that path already.</summary>
+/// <summary>The rules the game rests on, where no test in PlayTests takes that path already.</summary>
 public class RuleTests
 {
 	[Fact]

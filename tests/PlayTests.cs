@@ -5,8 +5,8 @@ using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
-/// <summary>One test a job of ../shared/GAME.md, started as a player starts it.</summary>
-public class JobTests
+/// <summary>One test for each thing the game does for a player, started as a player starts it.</summary>
+public class PlayTests
 {
 	[Fact]
 	public void StartButtonShowsLoadingAndLoadsTheGame()
