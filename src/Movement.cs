@@ -490,13 +490,13 @@ public class Movement : MonoBehaviour {
 		if (other.gameObject.tag == "bonus") {
 			bugpos=other.transform;
 			points = points + 10;
-			StartCoroutine ("playparticle");
+			StartCoroutine ("popupbonus");
 			// Hiding the pickup stops it from scoring twice. bugpos keeps its transform for the
 			// popup.
 			other.transform.gameObject.SetActive (false);
 		}
 	}
-	IEnumerator playparticle()
+	IEnumerator popupbonus()
 	{
 		bonus.fontSize =40;
 		int pos = Screen.height / 2;
