@@ -171,8 +171,8 @@ public class CamMove : MonoBehaviour
 		
 		if (!updateM) {
 			if (!moveTowards && cam == 0) {
-				Vector3 targetDir = Vector3.MoveTowards (transform.position, camInit1, Time.deltaTime * 4f);
-				transform.position = targetDir;
+				Vector3 destinationVector = Vector3.MoveTowards (transform.position, camInit1, Time.deltaTime * 4f);
+				transform.position = destinationVector;
 				transform.LookAt (target.transform);
 				transform.Rotate (new Vector3 (-14.49f, 0f, 0f));	
 				if (transform.position == camInit1) {
@@ -181,8 +181,8 @@ public class CamMove : MonoBehaviour
 				
 			} else if (moveTowards && !moveround && cam == 0) {
 				transform.LookAt (target.transform);
-				Vector3 targetDir = Vector3.MoveTowards (transform.position, camInit2, Time.deltaTime * 1f);
-				transform.position = targetDir;	
+				Vector3 destinationVector = Vector3.MoveTowards (transform.position, camInit2, Time.deltaTime * 1f);
+				transform.position = destinationVector;	
 				transform.Rotate (new Vector3 (-14.49f, 0f, 0f));			
 				if (transform.position == camInit2) {
 					moveround = true;
@@ -191,8 +191,8 @@ public class CamMove : MonoBehaviour
 			} else {
 
 				transform.LookAt (target.transform);
-				Vector3 targetDir = Vector3.MoveTowards (transform.position, camInitPositon, Time.deltaTime * 1);
-				transform.position = targetDir;
+				Vector3 destinationVector = Vector3.MoveTowards (transform.position, camInitPositon, Time.deltaTime * 1);
+				transform.position = destinationVector;
 				transform.Rotate (new Vector3 (-14.49f, 0f, 0f));
 				if (transform.position == camInitPositon) {
 					camView = true;

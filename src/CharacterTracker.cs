@@ -19,9 +19,9 @@ public class CharacterTracker : MonoBehaviour
         if (col.transform.name == "Player")
         {
             transform.position += offset;
-            foreach (MoveLeaf f1 in leafs)
+            foreach (MoveLeaf leaf in leafs)
             {
-                f1.createLeaf();
+                leaf.createLeaf();
             }
 
         }

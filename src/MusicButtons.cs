@@ -58,9 +58,9 @@ public class MusicButtons : MonoBehaviour {
 		}
 	}
 
-	public void SetMusic(bool isTrue)
+	public void SetMusic(bool isOn)
 	{
-		if (!isTrue)
+		if (!isOn)
 		{
 			musicButton.image.sprite = pause;
 			isplaying = false;
